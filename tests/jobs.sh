@@ -12,5 +12,6 @@ check() {
 check start 'LastNameSearch=abc\n' '*TextBox LastNameSearch abc Button Search StackPanel panel1 '
 check search 'LastNameSearch=ROW\nclick Search\n' '*DataGrid | 1 | Sam *| 3 | Samuel | Rowan | http://rowan.example/blog/ | '
 check 'search again' 'LastNameSearch=rowan\nclick Search\nLastNameSearch=carter\nclick Search\n' '*panel1 Page Grid LayoutRoot DataGrid | 4 | Alex | Carter | http://carter.example/blogs/alex | '
+check 'missing XAP' 'click Search\nLastNameSearch=again\n' '*again Button Search StackPanel panel1 throw new Error(\"Unhandled Error in Silverlight 2 Application *' $T
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
